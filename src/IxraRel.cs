@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Core = Microsoft.Office.Interop.Outlook;
@@ -14,6 +17,95 @@ namespace IxraRel
 	/// </summary>
     public partial class AddinModule : ADXAddinModule
 	{
+		public AddinModule()
+		{
+			InitializeComponent();
+		}
+
+		public static new AddinModule CurrentInstance
+		{
+			get { return (AddinModule)ADXAddinModule.CurrentInstance; }
+		}
+
+		public Core.Application OutlookApp
+		{
+			get { return HostApplication as Core.Application; }
+		}
+
+		// Where the mail server's anti-spam filter reads the lists: the global ones, or the user's.
+		private DirectoryInfo ListsFolder(bool global)
+		{
+			string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+				Properties.Settings.Default.ListsFolder);
+			return Directory.CreateDirectory(global ? folder : Path.Combine(folder, OutlookApp.Session.CurrentUser.Address));
+		}
+
+		public void PerformAction(MEC.Outlook.Core.AntiSpamAction action, bool domain, bool readMailItem)
+		{
+			if (action == MEC.Outlook.Core.AntiSpamAction.None)
+			{
+				return;
+			}
+			System.Collections.IEnumerable items = readMailItem
+				? new[] { OutlookApp.ActiveInspector().CurrentItem }
+				: (System.Collections.IEnumerable)OutlookApp.ActiveExplorer().Selection;
+			foreach (Core.MailItem item in items.OfType<Core.MailItem>())
+			{
+				string address = item.SenderEmailAddress;
+				if (domain)
+				{
+					address = address.Substring(address.IndexOf('@') + 1);
+				}
+				Log.Write(action + ": " + address);
+				foreach (MEC.Outlook.Core.AntiSpamAction flag in Enum.GetValues(typeof(MEC.Outlook.Core.AntiSpamAction)))
+				{
+					string list = flag.ToString();
+					if (list.StartsWith("AddTo") && action.HasFlag(flag))
+					{
+						File.AppendAllText(Path.Combine(ListsFolder(list.StartsWith("AddToGlobal")).FullName, list + ".txt"),
+							address + Environment.NewLine);
+					}
+				}
+				if (action.HasFlag(MEC.Outlook.Core.AntiSpamAction.MoveToJunk))
+				{
+					item.Move(OutlookApp.Session.GetDefaultFolder(Core.OlDefaultFolders.olFolderJunk));
+				}
+				if (action.HasFlag(MEC.Outlook.Core.AntiSpamAction.MoveToInbox))
+				{
+					item.Move(OutlookApp.Session.GetDefaultFolder(Core.OlDefaultFolders.olFolderInbox));
+				}
+			}
+		}
+
+		public void SettingsFormRequest()
+		{
+			using (SettingsForm form = new SettingsForm(Properties.Settings.Default))
+			{
+				form.ShowDialog();
+			}
+		}
+
+		public void UserConsoleRequest()
+		{
+			StringBuilder text = new StringBuilder();
+			foreach (FileInfo file in ListsFolder(false).GetFiles("*.txt").Concat(ListsFolder(true).GetFiles("*.txt")))
+			{
+				text.AppendLine(Path.GetFileNameWithoutExtension(file.Name) + ": " + string.Join(", ", File.ReadAllLines(file.FullName)));
+			}
+			ShowMessageBox(text.ToString(), MessageBoxIcon.Information);
+		}
+
+		public void AboutFormRequest()
+		{
+			ShowMessageBox(string.Format(MEC.Outlook.Forms.Properties.Resources.About,
+				MEC.Outlook.Forms.Properties.Resources.Addin_Title, GetType().Assembly.GetName().Version), MessageBoxIcon.Information);
+		}
+
+		public void HelpRequest()
+		{
+			ShowMessageBox(MEC.Outlook.Forms.Properties.Resources.Help, MessageBoxIcon.Question);
+		}
+
 		/// <summary>
 		/// Return the specific container of the designer to Add-In Express base classes.
 		/// DO NOT remove this method, otherwise you will get problems with the designer 
